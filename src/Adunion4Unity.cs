@@ -105,6 +105,7 @@ public class Adunion4Unity : MonoBehaviour
 		yield return mWWW;
 
 		string name = mWWW.text;
+		mWWW.Dispose();
 		Debug.Log("+++--- name: " + name);
 
 		// File text must hold at least one underscore: the part before the first one names the ad

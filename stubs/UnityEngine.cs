@@ -101,7 +101,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class WWW
+	public class WWW : IDisposable
 	{
 		public string text { get; private set; }
 
@@ -109,5 +109,8 @@ namespace UnityEngine
 		{
 			text = File.ReadAllText(url);
 		}
+
+		// The file is read whole at once, so no request is left to release.
+		public void Dispose() {}
 	}
 }
