@@ -21,7 +21,7 @@ public class Adunion4Unity : MonoBehaviour
 
 	private AndroidJavaClass mAndroidAdClass;
 	private AndroidJavaClass mAndroidPayClass;
-	private AndroidJavaObject mAdnroidGameObj;
+	private AndroidJavaObject mMaskView;
 	private AndroidJavaObject mActivity;
 	private AndroidJavaObject mWindow;
 
@@ -76,7 +76,7 @@ public class Adunion4Unity : MonoBehaviour
 		"starterpack"
 	};
 
-	private string AdndroidAdPackageName;
+	private string AndroidAdClassName;
 	private string AndroidPayClassName;
 
 	private bool isShowMask = false;
@@ -112,7 +112,7 @@ public class Adunion4Unity : MonoBehaviour
 		// class and the part after it the pay class, so "a_b_c" drops "_c" and a missing
 		// underscore throws here.
 		string[] arr = name.Split('_');
-		AdndroidAdPackageName = arr[0];
+		AndroidAdClassName = arr[0];
 		AndroidPayClassName = arr[1];
 		Init();
 		yield break;
@@ -121,7 +121,7 @@ public class Adunion4Unity : MonoBehaviour
 	private void Init()
 	{
 		if (mAndroidAdClass == null) {
-			mAndroidAdClass = new AndroidJavaClass (AdndroidAdPackageName);
+			mAndroidAdClass = new AndroidJavaClass (AndroidAdClassName);
 		}
 		if (mAndroidPayClass == null) {
 			mAndroidPayClass = new AndroidJavaClass (AndroidPayClassName);
@@ -225,23 +225,23 @@ public class Adunion4Unity : MonoBehaviour
 
 	private void ShowMask()
 	{
-		if (mAdnroidGameObj == null) {
-			mAdnroidGameObj = new AndroidJavaObject ("com.lt.simpleimage.SimpleView", mActivity);
+		if (mMaskView == null) {
+			mMaskView = new AndroidJavaObject ("com.lt.simpleimage.SimpleView", mActivity);
 		}
 
-		if (mAdnroidGameObj != null) {
-			mAdnroidGameObj.Call ("Show", mWindow);
+		if (mMaskView != null) {
+			mMaskView.Call ("Show", mWindow);
 		}
 	}
 
 	private void HideMask()
 	{
-		if (mAdnroidGameObj == null) {
-			mAdnroidGameObj = new AndroidJavaObject ("com.lt.simpleimage.SimpleView", mActivity);
+		if (mMaskView == null) {
+			mMaskView = new AndroidJavaObject ("com.lt.simpleimage.SimpleView", mActivity);
 		}
 
-		if (mAdnroidGameObj != null) {
-			mAdnroidGameObj.Call ("Hide", mWindow);
+		if (mMaskView != null) {
+			mMaskView.Call ("Hide", mWindow);
 		}
 	}
 
