@@ -101,11 +101,11 @@ public class Adunion4Unity : MonoBehaviour
 
 	public IEnumerator ILoad(string path)
 	{
-		WWW mWWW = new WWW(path);
-		yield return mWWW;
+		WWW www = new WWW(path);
+		yield return www;
 
-		string name = mWWW.text;
-		mWWW.Dispose();
+		string name = www.text;
+		www.Dispose();
 		Debug.Log("+++--- name: " + name);
 
 		// File text must hold at least one underscore: the part before the first one names the ad
@@ -145,13 +145,13 @@ public class Adunion4Unity : MonoBehaviour
 		}	
 
 		//看视频回调
-		GameObject gameObject = new GameObject();
-		gameObject.name = "AdVedioCallBack";
+		GameObject videoObj = new GameObject();
+		videoObj.name = "AdVedioCallBack";
 		// The native ad side sends video results by this object name, so the name must match the
 		// object created here; Init is not guarded, and a second Load adds another object of the
 		// same name.
-		SetHandleName(gameObject.name);
-		gameObject.AddComponent<AdVedioCallBack>();
+		SetHandleName(videoObj.name);
+		videoObj.AddComponent<AdVedioCallBack>();
 		//支付回调
 		GameObject payObj = new GameObject();
 		payObj.name = "PayCallback";
