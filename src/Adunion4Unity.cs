@@ -270,14 +270,12 @@ public class Adunion4Unity : MonoBehaviour
 		// The product's index in IAPids becomes the pay id, so reordering or inserting entries
 		// changes ids sent to the native side; an unknown product runs past the end and throws.
 		for(;!payStr.Equals(IAPids[i]);i++);
-		int payIndex = i;
-		Pay(payIndex,payStr);
+		Pay(i,payStr);
 	}
 
 	public long GetServerTime(){
-		// Ticks are 100 ns units, so dividing by ten million gives whole seconds of local device
-		// time.
-		return System.DateTime.Now.Ticks/10000000;
+		// Whole seconds of local device time.
+		return System.DateTime.Now.Ticks/System.TimeSpan.TicksPerSecond;
 	}
 
 
